@@ -103,7 +103,7 @@ public class BackgroundGenerator : MonoBehaviour {
         if(primaryBackgroundTransitions.Count == secondaryBackgroundTransitions.Count) {
             // Integer division: levelSize 5 with 2 transitions gives 2.
             int modulo = levelSize / primaryBackgroundTransitions.Count;
-            int transitionIndex = Mathf.FloorToInt(currentBackgroundIndex + 1 / modulo);
+            int transitionIndex = Mathf.FloorToInt((currentBackgroundIndex + 1) / modulo);
             GameObject primaryBackgroundTransition = primaryBackgroundTransitions[transitionIndex];
             currentPosition = new Vector3(newBackgroundXPosition, primaryBackgroundTransition.transform.position.y, primaryBackgroundTransition.transform.position.z);
             Instantiate(primaryBackgroundTransition, currentPosition, transform.rotation);
