@@ -99,10 +99,11 @@ public class BackgroundGenerator : MonoBehaviour {
         }
 
         // Transitions are placed only when both lists have equal length, since one index picks
-        // from both.
-        if(primaryBackgroundTransitions.Count == secondaryBackgroundTransitions.Count) {
-            // Integer division: levelSize 5 with 2 transitions gives 2.
-            int modulo = levelSize / primaryBackgroundTransitions.Count;
+        // from both, and are not empty.
+        if(primaryBackgroundTransitions.Count == secondaryBackgroundTransitions.Count && primaryBackgroundTransitions.Count > 0) {
+            // Rounded up so the last row's index stays inside the lists: levelSize 5 with 2
+            // transitions gives 3.
+            int modulo = Mathf.CeilToInt((float)levelSize / primaryBackgroundTransitions.Count);
             int transitionIndex = Mathf.FloorToInt((currentBackgroundIndex + 1) / modulo);
             GameObject primaryBackgroundTransition = primaryBackgroundTransitions[transitionIndex];
             currentPosition = new Vector3(newBackgroundXPosition, primaryBackgroundTransition.transform.position.y, primaryBackgroundTransition.transform.position.z);
@@ -111,7 +112,7 @@ public class BackgroundGenerator : MonoBehaviour {
             currentPosition = new Vector3(newBackgroundXPosition, secondaryBackgroundTransition.transform.position.y, secondaryBackgroundTransition.transform.position.z);
             Instantiate(secondaryBackgroundTransition, currentPosition, transform.rotation);
         }
-        else {
+        else if(primaryBackgroundTransitions.Count != secondaryBackgroundTransitions.Count) {
             Debug.Log("The number of primary background is not the same as the secondary");
         }
 

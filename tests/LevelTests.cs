@@ -56,14 +56,19 @@ public class LevelTests : SceneTest
         Assert.Equal(75, finalScene.transform.position.x);
     }
 
-    [Fact]
-    public void UnequalTransitionListsPlaceNoTransitionButRowsAreBuilt()
+    [Theory]
+    [InlineData(4, 2, 1, 0)]
+    [InlineData(5, 2, 2, 4)]
+    [InlineData(4, 0, 0, 0)]
+    [InlineData(4, 6, 6, 3)]
+    public void EveryRowIsBuiltAndTransitionsOnlyFromEqualNonEmptyLists(int levelSize, int transitions, int secondaryTransitions, int placed)
     {
-        var (camera, _, _) = BuildLevel(2, 1);
+        var (camera, generator, _) = BuildLevel(transitions, secondaryTransitions);
+        generator.levelSize = levelSize;
         ScrollToEnd(camera);
 
-        Assert.Equal(new float[] { 0, 20, 40, 60 }, Xs("Background"));
-        Assert.Empty(GameObject.FindGameObjectsWithTag("Primary0"));
-        Assert.Empty(GameObject.FindGameObjectsWithTag("Secondary0"));
+        Assert.Equal(Enumerable.Range(0, levelSize).Select(i => i * 20f), Xs("Background"));
+        Assert.Equal(placed, Enumerable.Range(0, transitions).Sum(i => Xs("Primary" + i).Length));
+        Assert.Equal(placed, Enumerable.Range(0, secondaryTransitions).Sum(i => Xs("Secondary" + i).Length));
     }
 }
