@@ -94,7 +94,7 @@ public class BackgroundGenerator : MonoBehaviour {
             // use.
             newBackgroundXPosition = currentPosition.x + spriteWidth;
             Vector3 newPosition = new Vector3(newBackgroundXPosition, currentPosition.y, currentPosition.z);
-            GameObject newBackground = Instantiate(o, newPosition, transform.rotation) as GameObject;
+            GameObject newBackground = Instantiate(o, newPosition, transform.rotation);
             newBackgrounds.Add(newBackground);
         }
 
@@ -104,7 +104,7 @@ public class BackgroundGenerator : MonoBehaviour {
             // Rounded up so the last row's index stays inside the lists: levelSize 5 with 2
             // transitions gives 3.
             int modulo = Mathf.CeilToInt((float)levelSize / primaryBackgroundTransitions.Count);
-            int transitionIndex = Mathf.FloorToInt((currentBackgroundIndex + 1) / modulo);
+            int transitionIndex = (currentBackgroundIndex + 1) / modulo;
             GameObject primaryBackgroundTransition = primaryBackgroundTransitions[transitionIndex];
             currentPosition = new Vector3(newBackgroundXPosition, primaryBackgroundTransition.transform.position.y, primaryBackgroundTransition.transform.position.z);
             Instantiate(primaryBackgroundTransition, currentPosition, transform.rotation);

@@ -25,9 +25,9 @@ public class Syringe_Animation : MonoBehaviour
             // Drops always start at height 0.57, whatever the syringe's own height.
             Vector3 newPosition = new Vector3(transform.position.x, 0.57f, transform.position.z);
 
-            GameObject gob = Instantiate(drop, newPosition, transform.rotation) as GameObject;
+            GameObject gob = Instantiate(drop, newPosition, transform.rotation);
             // Activating the clone lets the drop template stay inactive in the scene.
-            gob.gameObject.SetActive(true);
+            gob.SetActive(true);
         }
         
     }

@@ -85,7 +85,6 @@ namespace UnityEngine
         public const float Rad2Deg = 180 / MathF.PI;
         internal const float Deg2Rad = MathF.PI / 180;
         public static float Atan2(float y, float x) => MathF.Atan2(y, x);
-        public static int FloorToInt(float f) => (int)MathF.Floor(f);
         public static int CeilToInt(float f) => (int)MathF.Ceiling(f);
     }
 
