@@ -43,7 +43,6 @@ public class Enemy_Turret : MonoBehaviour
                // Resetting to 0 drops any time over 0.5 s, so shots come slightly less often than
                // twice a second.
                currentTime = 0;
-                var pos = transform.position;
                 var gob = Instantiate(projectileObject, startingShootingPos.position, transform.rotation);
                 // Aimed from the turret's centre but spawned at the muzzle; the projectile needs a
                 // Rigidbody, and its speed equals speed.
