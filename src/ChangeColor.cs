@@ -26,19 +26,19 @@ public class ChangeColor : MonoBehaviour, IPointerClickHandler {
     /// Channel 0, 1 and 2 index red, green and blue of the Color.
     /// </summary>
     public void OnValueChanged (float value, int channel) {
-        var value2 = Color.white;
+        var color = Color.white;
 
         if (GetComponent<Renderer>()!=null)
-            value2 = GetComponent<Renderer>().material.color;
+            color = GetComponent<Renderer>().material.color;
         else if (GetComponent<Light>() != null)
-            value2 = GetComponent<Light>().color;
+            color = GetComponent<Light>().color;
 
-        value2[channel] = value;
+        color[channel] = value;
 
         if (GetComponent<Renderer>()!=null)
-            GetComponent<Renderer>().material.color = value2;
+            GetComponent<Renderer>().material.color = color;
         else if (GetComponent<Light>() != null)
-            GetComponent<Light>().color = value2;
+            GetComponent<Light>().color = color;
     }
 
     /// <summary>
